@@ -57,7 +57,7 @@ public class SellVehicleScriptTests
         Assert.Contains("Call again", CallSimeon("25000\nNo\n"));
         Assert.Equal(0, Game.Player.Money);
         Assert.False(script.isRunning);
-        Assert.Single(Regex.Matches(CallSimeon("100\n"), "Yes: "));
+        Assert.Equal(2, Regex.Matches(CallSimeon("100\n"), "Your price").Count);
     }
 
     [Fact]
