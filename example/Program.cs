@@ -1,4 +1,4 @@
-// Plays the game's part: creates the script, then for each line typed acts and raises one Tick.
+// Plays the game: each line typed acts, then raises one Tick.
 using System;
 using GTA;
 using iFruitAddon2;

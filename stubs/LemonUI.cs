@@ -1,5 +1,5 @@
-// Stand-in for LemonUI: processing a visible menu writes its items to standard output, reads the
-// player's pick (an item's title) from standard input and activates that item.
+// Stand-in for LemonUI: a visible menu prints its items and reads the player's pick from standard
+// input: an item's title activates it, any other line backs out.
 using System;
 using System.Collections.Generic;
 using LemonUI.Menus;
@@ -24,6 +24,7 @@ namespace LemonUI.Menus
         public bool Visible { get; set; }
         public void Add(NativeItem item) => items.Add(item);
         public void Remove(NativeItem item) => items.Remove(item);
+        public void Clear() => items.Clear();
 
         internal void Process()
         {
@@ -31,7 +32,7 @@ namespace LemonUI.Menus
             Console.WriteLine($"{title} - {subtitle}");
             items.ForEach(item => Console.WriteLine($"{item.Title}: {item.Description}"));
             var pick = Console.ReadLine();
-            items.Find(item => item.Title == pick)?.Activate();
+            if (items.Find(item => item.Title == pick) is NativeItem picked) picked.Activate(); else Visible = false;
         }
     }
 

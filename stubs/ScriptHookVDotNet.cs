@@ -1,6 +1,7 @@
-// Stand-in for ScriptHookVDotNet 3, a whole game: what SellVehicleScript calls, plus RaiseTick and a
-// settable player position and vehicle for the host's part. The keyboard reads standard input.
+// Plain stand-in for ScriptHookVDotNet 3, a whole game: what the script calls and the host's part sets.
+// The keyboard reads standard input.
 using System;
+using System.Linq;
 using System.Drawing;
 using GTA.Math;
 
@@ -19,11 +20,8 @@ namespace GTA
         public static void FadeScreenOut(int ms) { }
         public static void FadeScreenIn(int ms) { }
 
-        public static string GetUserInput(int maxLength)
-        {
-            var line = Console.ReadLine() ?? "";
-            return line.Length > maxLength ? line.Substring(0, maxLength) : line;
-        }
+        public static string GetUserInput(int maxLength) =>
+            new string((Console.ReadLine() ?? "").Take(maxLength).ToArray());
     }
 
     public class Player
@@ -67,7 +65,7 @@ namespace GTA.Native
         public static void Call(Hash hash, params object[] arguments) =>
             Console.WriteLine($"0x{(ulong)hash:X16} {string.Join(" ", arguments)}");
 
-        public static T Call<T>(Hash hash, params object[] arguments) { Call(hash, arguments); return default(T); }
+        public static T Call<T>(Hash hash, params object[] arguments) { Call(hash, arguments); return default; }
     }
 }
 
@@ -79,6 +77,6 @@ namespace GTA.Math
         public Vector3(float x, float y, float z) { X = x; Y = y; Z = z; }
 
         public float DistanceTo(Vector3 to) =>
-            (float)System.Math.Sqrt((X - to.X) * (X - to.X) + (Y - to.Y) * (Y - to.Y) + (Z - to.Z) * (Z - to.Z));
+            (float)System.Math.Sqrt(new[] { X - to.X, Y - to.Y, Z - to.Z }.Sum(d => d * d));
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for iFruitAddon2: a phone that keeps its contacts. Dial (the host's part) rings one by
-// name; the next Update answers it if it is active.
+// Stand-in for iFruitAddon2: Dial (the host's part) rings a contact by name; the phone's next Update
+// answers it if it is active.
 using System.Collections.Generic;
 
 namespace iFruitAddon2

@@ -47,6 +47,7 @@ public class SellVehicleScriptTests
         Assert.InRange(script.sellPrice, 12500, 25000);
         Assert.Contains($"~y~${25000:N0}\n~w~Simeons offer: ~g~${script.sellPrice:N0}", shown);
         Assert.Contains("Please bring me the car", shown);
+        CallSimeon("25000\nYes\n");
         Assert.Equal(script.sellPrice, Game.Player.Money);
         Assert.True(script.isRunning);
     }
@@ -57,6 +58,7 @@ public class SellVehicleScriptTests
         Assert.Contains("Call again", CallSimeon("25000\nNo\n"));
         Assert.Equal(0, Game.Player.Money);
         Assert.False(script.isRunning);
+        CallSimeon("100\nback\n");
         Assert.Equal(2, Regex.Matches(CallSimeon("100\n"), "Your price").Count);
     }
 

@@ -67,6 +67,7 @@ namespace SimpleSellVehicle
         }
         private void ContactAnswered(iFruitContact contactA)
         {
+            if (isRunning) return;
             num = 0;
             TextNotification("CHAR_SIMEON", "~b~Simeon", "New deal", "Yes i want to buy! Tell me your price...");
             _iFruit.Close(5000);
@@ -75,6 +76,7 @@ namespace SimpleSellVehicle
             calcPrice();
             var buyItemYes = new NativeItem("Yes", "~y~INFO:\n~w~-------------------\nYour price: ~y~$" + numString + "\n~w~Simeons offer: ~g~$" + priceString);
             var buyItemNo = new NativeItem("No", "~y~INFO:\n~w~-------------------\nYour price: ~y~$" + numString + "\n~w~Simeons offer: ~g~$" + priceString);
+            _mainMenu.Clear();
             _mainMenu.Add(buyItemYes);
             _mainMenu.Add(buyItemNo);
 
