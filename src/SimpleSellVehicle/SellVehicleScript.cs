@@ -65,7 +65,7 @@ namespace SimpleSellVehicle
                 }
             }
         }
-        private void ContactAnswered(iFruitContact contactA)
+        private void ContactAnswered(iFruitContact contact)
         {
             if (isRunning) return;
             num = 0;
