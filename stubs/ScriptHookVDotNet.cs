@@ -64,8 +64,6 @@ namespace GTA.Native
     {
         public static void Call(Hash hash, params object[] arguments) =>
             Console.WriteLine($"0x{(ulong)hash:X16} {string.Join(" ", arguments)}");
-
-        public static T Call<T>(Hash hash, params object[] arguments) { Call(hash, arguments); return default; }
     }
 }
 

@@ -124,7 +124,7 @@ namespace SimpleSellVehicle
             Function.Call((Hash)0x67C540AA08E4A6F5, -1, "CONFIRM_BEEP", "HUD_MINI_GAME_SOUNDSET");
             Function.Call((Hash)0x202709F4C58A0424, "STRING");
             Function.Call((Hash)0x6C188BE134E074AA, message);
-            var road_tutorial = Function.Call<int>((Hash)0x1CCD9A37359072CF, avatar, avatar, true, 0, title, author);
+            Function.Call((Hash)0x1CCD9A37359072CF, avatar, avatar, true, 0, title, author);
 
         }
     }
